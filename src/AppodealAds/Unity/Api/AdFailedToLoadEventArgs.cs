@@ -1,0 +1,9 @@
+using System;
+
+namespace AppodealAds.Unity.Api
+{
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+}

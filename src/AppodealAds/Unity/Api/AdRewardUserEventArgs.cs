@@ -1,0 +1,9 @@
+using System;
+
+namespace AppodealAds.Unity.Api
+{
+    public class AdRewardUserEventArgs : EventArgs
+    {
+        public int Amount { get; set; }
+    }
+}

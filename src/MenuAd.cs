@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class MenuAd : MonoBehaviour
+{
+    private void Start()
+    {
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            gameConfigs.mee.runActions(gameConfigs.MENU_page);
+        }
+        else
+        {
+            print("Menu Ad is Calling In PC");
+        }
+    }
+}
