@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SidePopup : MonoBehaviour
+{
+    public void Reverse()
+    {
+        gameObject.SetActive(false);
+    }
+}
