@@ -341,15 +341,15 @@ public class Store_RS : MonoBehaviour
         {
             Btn_Buy_NoAds.gameObject.SetActive(value: false);
         }
-        else if (StaticVariables._unlockedLevels >= 15 && StaticVariables._unlockedLevels1 >= 15)
+        if (StaticVariables._unlockedLevels >= 15 && StaticVariables._unlockedLevels1 >= 15)
         {
             Btn_Buy_UnlockAllLevels_Shop.gameObject.SetActive(value: false);
         }
-        else if (StaticVariables._unlockedLevels >= 15 && StaticVariables._unlockedLevels1 >= 15 && PlayerPrefs.GetString("UnlockedGuns") == "1_1_1_1_1_1")
+        if (StaticVariables._unlockedLevels >= 15 && StaticVariables._unlockedLevels1 >= 15 && PlayerPrefs.GetString("UnlockedGuns") == "1_1_1_1_1_1")
         {
             Btn_Buy_UnlockAllLevelsAndGuns_Shop.gameObject.SetActive(value: false);
         }
-        else if (PlayerPrefs.GetString("UnlockedGuns") == "1_1_1_1_1_1")
+        if (PlayerPrefs.GetString("UnlockedGuns") == "1_1_1_1_1_1")
         {
             Btn_Buy_UnlockAllGuns_Shop.gameObject.SetActive(value: false);
         }
