@@ -18,12 +18,19 @@ while ((line = Console.ReadLine()) != null)
     {
         scene.Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
     }
-    else if (words.Length == 2 && words[0] == "button" && scene.gunSelection.shopUI.activeInHierarchy)
+    else if (words.Length == 2 && words[0] == "button")
     {
-        scene.shop.OnButtonClick(int.Parse(words[1]));
+        if (scene.gunSelection.shopUI.activeInHierarchy)
+        {
+            scene.shop.OnButtonClick(int.Parse(words[1]));
+        }
+        else
+        {
+            Console.WriteLine("ShopUI is hidden");
+        }
     }
     else if (words.Length > 0)
     {
-        Console.WriteLine("expected: tap X Y, or button N while the shop UI shows");
+        Console.WriteLine("expected: tap X Y, or button N");
     }
 }
