@@ -7,10 +7,9 @@ namespace AppodealAds.Unity.Api
     {
         public const int INTERSTITIAL = 3;
 
-        public static bool show(int adTypes, string placement)
+        public static void show(int adTypes, string placement)
         {
             Debug.Log(string.Format("Appodeal: showing {0} ad for page {1}", adTypes == INTERSTITIAL ? "interstitial" : adTypes.ToString(), placement));
-            return true;
         }
     }
 }

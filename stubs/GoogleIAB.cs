@@ -10,8 +10,6 @@ using UnityEngine;
 public class GooglePurchase
 {
     public string productId;
-
-    public string developerPayload;
 }
 
 public class GoogleSkuInfo
@@ -49,7 +47,7 @@ public static class GoogleIAB
         }
         owned.Add(sku);
         Debug.Log("GoogleIAB: " + sku + " paid");
-        GoogleIABManager.purchaseSucceededEvent?.Invoke(new GooglePurchase { productId = sku, developerPayload = developerPayload });
+        GoogleIABManager.purchaseSucceededEvent?.Invoke(new GooglePurchase { productId = sku });
     }
 
     // Forgets what was bought, the pay switch and every listener, so that each test starts clean.
