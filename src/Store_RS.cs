@@ -65,14 +65,14 @@ public class Store_RS : MonoBehaviour
         }
     }
 
-    public void OnButtonClick(int ButotnID)
+    public void OnButtonClick(int buttonID)
     {
-        if (ButotnID == 100)
+        if (buttonID == 100)
         {
             GunSelection.Instance.DisableShopUI();
             return;
         }
-        switch (ButotnID)
+        switch (buttonID)
         {
             case 1:
                 GoogleIAB.purchaseProduct("com.velvomex.snipercritialopsassassin.minipack", "payload that gets stored and returned");
